@@ -93,6 +93,8 @@ namespace Azure.Tests {
       using (QueueAccessor accessor = new QueueAccessor(connectionString)) {
         accessor.Connect();
         Console.WriteLine("Successfully connected.");
+        // A message left ahead of this run's own, as CanQueueAndPeekAtMessage leaves one.
+        accessor.InsertIntoQueue(QueueName, JsonUtility.ToJson(new { FirstName = "Jim", LastName = "Smith" }));
         var objectToQueue = new TestMessageClass {FirstName = "Jim", LastName = "Smith", Id = testGuid};
         var jsonMessage = JsonUtility.ToJson(objectToQueue);
         accessor.InsertIntoQueue(QueueName, jsonMessage);
@@ -104,16 +106,19 @@ namespace Azure.Tests {
       using (QueueAccessor accessor = new QueueAccessor(connectionString)) {
         accessor.Connect();
         Console.WriteLine("Successfully connected.");
-        var queueMessage = accessor.GetMessage(QueueName);
-        Console.WriteLine("Fetched message: {0}", JsonUtility.ToJsonPretty(queueMessage));
+        // The queue is shared, so messages left by another run or test can be fetched first; the
+        // fresh Guid is how the test tells its own message apart, and it takes messages off until
+        // its own comes or the queue is empty.
+        TestMessageClass message;
+        do {
+          var queueMessage = accessor.GetMessage(QueueName);
+          Console.WriteLine("Fetched message: {0}", JsonUtility.ToJsonPretty(queueMessage));
 
-        // queueMessage.AsString is the JSON text sent above; deserializing it back to
-        // TestMessageClass lets the test compare the Id it carries with the one it generated.
-        var message = JsonConvert.DeserializeObject<TestMessageClass>(queueMessage.AsString);
+          // queueMessage.AsString is JSON text like that sent above; deserializing it back to
+          // TestMessageClass lets the test compare the Id it carries with the one it generated.
+          message = JsonConvert.DeserializeObject<TestMessageClass>(queueMessage.AsString);
+        } while (message.Id != testGuid && accessor.PeekAtQueue(QueueName) != null);
 
-        // The queue is shared, so a message left by another run or test can be fetched first; the
-        // fresh Guid is how the test tells its own message apart, and such a leftover makes it
-        // fail.
         message.Id.Should().Be(testGuid, "Should have dequeued our message.");
       }
 
